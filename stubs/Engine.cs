@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine> ();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 
-		public static List<MonoBehaviour> Scripts => objects.ToList ().SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+		public static List<MonoBehaviour> Scripts => objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 
 		public static void Load (string name)
 		{
