@@ -58,6 +58,7 @@ public class MenuManager : MonoBehaviour
 		if (adBool == true && interstitial.IsLoaded()) 
 		{
 			interstitial.Show ();
+			adBool = false;
 		}
 	}
 

@@ -9,6 +9,7 @@ public class collision : MonoBehaviour
 {
 
 	GameObject Anim_dead;
+	bool dead;
 
 	void Start()
 	{
@@ -24,7 +25,8 @@ public class collision : MonoBehaviour
 
 	void OnCollisionEnter(Collision col)
 	{
-		if (col.gameObject.tag == "army") {
+		if (col.gameObject.tag == "army" && !dead) {
+			dead = true;
 
 			col.transform.GetComponent<Traffic> ().enabled = false;
 
