@@ -40,7 +40,8 @@ namespace UnityEngine
 		// One frame of 1/60 s; true when a scene was loaded at its end.
 		public static bool Frame ()
 		{
-			foreach (var b in Scripts.Where (b => b.gameObject.activeInHierarchy)) {
+			var scripts = Scripts;
+			foreach (var b in scripts.Where (b => b.gameObject.activeInHierarchy)) {
 				if (!b.awoken) {
 					b.awoken = true;
 					Send (b, "Awake");
@@ -51,7 +52,7 @@ namespace UnityEngine
 				}
 			}
 			Physics ();
-			foreach (var b in Scripts.Where (b => b.started && b.enabled && b.gameObject.activeInHierarchy))
+			foreach (var b in scripts.Where (b => b.started && b.enabled && b.gameObject.activeInHierarchy))
 				Send (b, "Update");
 			foreach (var r in routines.ToList ())
 				if (routines.Contains (r) && !(r.e.Current is AsyncOperation) && (r.wait -= Time.deltaTime) <= 0)
