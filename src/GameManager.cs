@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
 		PlayerPrefs.SetFloat ("race", 0);
 		if (PlayerPrefs.GetInt ("tnt") == 1) 
 		{
-			arr_control.gameObject.SetActive (false);
+			arr_control.SetActive (false);
 		}
 		// Picks one of the first ten pickup stops (0 to 9), so _Pickup_Stops needs at least ten
 		// children.

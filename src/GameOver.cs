@@ -43,7 +43,7 @@ public class GameOver : MonoBehaviour
 			if(PlayerPrefs.GetInt("UnlockedEpisodes") ==  PlayerPrefs.GetInt("CurrentEpisode") && PlayerPrefs.GetInt("UnlockedEpisodes") < 20)
 			{
 				PlayerPrefs.SetInt("UnlockedEpisodes",PlayerPrefs.GetInt("UnlockedEpisodes")+1);
-				Next.GetComponent<Button>().interactable = true;
+				Next.interactable = true;
 			}
 		} 
 		else if(PlayerPrefs.GetString("GameOver") == "Crashed")
@@ -55,7 +55,7 @@ public class GameOver : MonoBehaviour
 		// Next is enabled for any episode below the highest unlocked, whatever the outcome.
 		if(PlayerPrefs.GetInt("UnlockedEpisodes") > PlayerPrefs.GetInt("CurrentEpisode"))
 		{
-			Next.GetComponent<Button>().interactable = true;
+			Next.interactable = true;
 		}
 
 		_Total_Earning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();

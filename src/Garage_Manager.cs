@@ -62,9 +62,9 @@ public class Garage_Manager : MonoBehaviour
 
 
 			for (int i = 1; i < _Container.transform.childCount; i++) {
-				PlayerPrefs.SetInt ("Cost" + _Container.transform.GetChild (i).name.ToString (), PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (i).name.ToString ()) + 3000);
+				PlayerPrefs.SetInt ("Cost" + _Container.transform.GetChild (i).name, PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (i).name) + 3000);
 
-				Debug.Log (PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (i).name.ToString ()));
+				Debug.Log (PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (i).name));
 			}
 
 		}
@@ -96,7 +96,7 @@ public class Garage_Manager : MonoBehaviour
 		}
 		PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") + 500);
 		_TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString();
-		_TotalEarning.transform.GetComponent<Animation> ().CrossFade ("Blinko");
+		_TotalEarning.GetComponent<Animation> ().CrossFade ("Blinko");
 	}
 
 
@@ -164,8 +164,8 @@ public class Garage_Manager : MonoBehaviour
 	public void Bought_Or_Not_Check()
 	{
 		// The price is written first and cleared below if the vehicle is owned.
-		_Curent_Auto_Price.text = PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name.ToString ()).ToString ();
-		if (PlayerPrefs.GetInt (_Container.transform.GetChild (index).name.ToString () + index.ToString ()) == 1)
+		_Curent_Auto_Price.text = PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name).ToString ();
+		if (PlayerPrefs.GetInt (_Container.transform.GetChild (index).name + index) == 1)
 		{
 			_Next.GetComponent<Button> ().interactable = true;
 			_Curent_Auto_Price.text = string.Empty;
@@ -186,13 +186,13 @@ public class Garage_Manager : MonoBehaviour
 
 
 		// Buys only when the balance covers the price. Otherwise nothing happens.
-		if (PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name.ToString ())) 
+		if (PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name)) 
 		{
-			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") - PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name.ToString ()));
+			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") - PlayerPrefs.GetInt ("Cost"+ _Container.transform.GetChild (index).name));
 			_TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString();
-			_TotalEarning.transform.GetComponent<Animation> ().CrossFade ("Blinko");
+			_TotalEarning.GetComponent<Animation> ().CrossFade ("Blinko");
 			// Same name-plus-index key that Bought_Or_Not_Check reads.
-			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name.ToString ()+index, 1);
+			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name+index, 1);
 			_Curent_Auto_Price.text = string.Empty;
 
 			_Buy.SetActive (false);

@@ -75,7 +75,7 @@ public class MenuManager : MonoBehaviour
 	}
 	public void MENU()
 	{
-		Menu.gameObject.SetActive(true);
+		Menu.SetActive(true);
 	}
 	public void VOLUME()
 	{
@@ -96,7 +96,7 @@ public class MenuManager : MonoBehaviour
 	}
 	public void CLOSE_MENU(){
 
-		Menu.gameObject.SetActive (false);
+		Menu.SetActive (false);
 	}
 	public void TINT(){
 	

@@ -36,8 +36,8 @@ public class ParkingManager : MonoBehaviour
 		// Sibling layout relied on: 3 is the start point, 0 and 2 are shown on parking, and 4 is
 		// hidden.
 		location = transform.parent.GetChild (3).gameObject;
-		_Limos.transform.GetChild (PlayerPrefs.GetInt ("Auto")).transform.position = location.transform.position;
-		_Limos.transform.GetChild (PlayerPrefs.GetInt ("Auto")).transform.rotation = location.transform.rotation;
+		_Limos.transform.GetChild (PlayerPrefs.GetInt ("Auto")).position = location.transform.position;
+		_Limos.transform.GetChild (PlayerPrefs.GetInt ("Auto")).rotation = location.transform.rotation;
 
 	}
 	void Update () 
@@ -45,18 +45,18 @@ public class ParkingManager : MonoBehaviour
 		if (pickup_check) 
 		{
 			// Moves sibling 2 forward one unit per second.
-			transform.parent.GetChild (2).transform.Translate (Vector3.forward * Time.deltaTime);
+			transform.parent.GetChild (2).Translate (Vector3.forward * Time.deltaTime);
 		}
 		if (drope_check) 
 		{
-			transform.parent.GetChild (2).transform.Translate (Vector3.forward * Time.deltaTime);
+			transform.parent.GetChild (2).Translate (Vector3.forward * Time.deltaTime);
 		}
 	}
 	void OnTriggerEnter(Collider col)
 	{
 		// Only colliders tagged "Underside" count. Their grandparent must carry the vehicle's
 		// Rigidbody.
-		if (col.GetComponent<Collider> ().tag == "Underside") 
+		if (col.tag == "Underside") 
 		{
 			vcol = col.gameObject;
 			PlayerPrefs.SetFloat ("race", 0f);
@@ -64,12 +64,12 @@ public class ParkingManager : MonoBehaviour
 			vcol.transform.parent.parent.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 			transform.parent.GetChild (0).gameObject.SetActive (true);
 			transform.parent.GetChild (2).gameObject.SetActive (true);
-			Control.gameObject.SetActive (false);
-			this.Traffic.gameObject.SetActive (false);
+			Control.SetActive (false);
+			this.Traffic.SetActive (false);
 		Hud.transform.GetChild (6).gameObject.SetActive(false);
-			Map.gameObject.SetActive (false);
+			Map.SetActive (false);
 			transform.parent.GetChild (4).gameObject.SetActive (false);
-			Rotate.transform.GetComponent<Animation> ().Play ();
+			Rotate.GetComponent<Animation> ().Play ();
 			StartCoroutine ("Complete");
 			transform.parent.GetChild (0).gameObject.SetActive (true);
 			for (int i = 0; i < transform.childCount; i++) 

@@ -5,7 +5,7 @@ public class RotateCamera : MonoBehaviour
 		private Transform Target;
 		void Start () {
 				// An unset "Auto" key selects child 0.
-				Target = _Limos.transform.GetChild (PlayerPrefs.GetInt("Auto")).transform;
+				Target = _Limos.transform.GetChild (PlayerPrefs.GetInt("Auto"));
 		}
 		void Update () {
 				transform.LookAt (Target);

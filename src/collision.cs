@@ -30,7 +30,7 @@ public class collision : MonoBehaviour
 
 			col.transform.GetComponent<Traffic> ().enabled = false;
 
-			Anim_dead.transform.GetComponent<Animation> ().CrossFade ("death backward"); 
+			Anim_dead.GetComponent<Animation> ().CrossFade ("death backward"); 
 
 			Restart ();
 		}
