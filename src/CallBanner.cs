@@ -7,8 +7,7 @@ public class CallBanner : MonoBehaviour
 	{
 		// Loads one standard AdMob banner at the top-left on start.
 		BannerView bannerView = new BannerView ("YOUR_ADMOB_BANNER_ID", AdSize.Banner, AdPosition.TopLeft);
-		AdRequest request = new AdRequest.Builder ().Build ();
-		bannerView.LoadAd (request);
+		bannerView.LoadAd (new AdRequest.Builder ().Build ());
 	}
 
 	void Update ()

@@ -36,8 +36,7 @@ public class GameManager : MonoBehaviour
 		//admob ad
 		Chartboost.cacheInterstitial(CBLocation.Default);
 		this.interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
-		AdRequest requestad = new AdRequest.Builder().Build();
-		this.interstitial.LoadAd(requestad);
+		this.interstitial.LoadAd(new AdRequest.Builder().Build());
 
 		//unity ad
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
@@ -113,14 +112,12 @@ public class GameManager : MonoBehaviour
 
 	IEnumerator Load_Menu()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync("Menu");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync("Menu");
 
 	}
 	IEnumerator Load_Restart()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync("Episode1");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync("Episode1");
 
 
 	}

@@ -29,8 +29,7 @@ public class GameOver : MonoBehaviour
 		//admob ad
 		Chartboost.cacheInterstitial(CBLocation.Default);
 		this.interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
-		AdRequest requestad = new AdRequest.Builder().Build();
-		this.interstitial.LoadAd(requestad);
+		this.interstitial.LoadAd(new AdRequest.Builder().Build());
 
 		//unity ad
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");

@@ -38,8 +38,7 @@ public class Garage_Manager : MonoBehaviour
 		//admob	ad
 		Chartboost.cacheInterstitial(CBLocation.Default);
 		this.interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
-		AdRequest requestad = new AdRequest.Builder().Build();
-		this.interstitial.LoadAd(requestad);
+		this.interstitial.LoadAd(new AdRequest.Builder().Build());
 
 		//unity ad
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
@@ -142,8 +141,7 @@ public class Garage_Manager : MonoBehaviour
 	}
 	IEnumerator Load_Back_Menu()	//Load Menu
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Menu");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Menu");
 	}
 	public void Next()
 	{
@@ -156,8 +154,7 @@ public class Garage_Manager : MonoBehaviour
 	}
 	IEnumerator Load_Next()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("EpisodeSelection");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("EpisodeSelection");
 	}
 
 	// required for auto manager

@@ -24,8 +24,7 @@ public class MenuManager : MonoBehaviour
 		Chartboost.cacheInterstitial(CBLocation.Default);
 		adBool = true;
 		interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
-		AdRequest requestad = new AdRequest.Builder().Build();
-		interstitial.LoadAd(requestad);
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 
 		//sound 
 
@@ -70,8 +69,7 @@ public class MenuManager : MonoBehaviour
 
 	IEnumerator Load_Garage()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Garage");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Garage");
 	}
 	public void MENU()
 	{

@@ -50,8 +50,7 @@ public class collision : MonoBehaviour
 		PlayerPrefs.SetString ("GameOver", "Crashed");
 		PlayerPrefs.SetInt ("Earning", 0);
 
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("GameOver");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("GameOver");
 	}
 
 }
