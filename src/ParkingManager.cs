@@ -17,7 +17,7 @@ public class ParkingManager : MonoBehaviour
 	public GameObject Map;
 	private Rigidbody rig_Body;
 	public GameObject Traffic;
-	private bool pickup_check,drope_check;
+	private bool pickup_check,drop_check;
 	private GameObject CAR;
 	private GameObject Rotate;
 	private GameObject location;
@@ -47,7 +47,7 @@ public class ParkingManager : MonoBehaviour
 			// Moves sibling 2 forward one unit per second.
 			transform.parent.GetChild (2).Translate (Vector3.forward * Time.deltaTime);
 		}
-		if (drope_check) 
+		if (drop_check) 
 		{
 			transform.parent.GetChild (2).Translate (Vector3.forward * Time.deltaTime);
 		}
